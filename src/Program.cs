@@ -1,0 +1,13 @@
+using System;
+
+internal static class Program
+{
+    /// <summary>
+    /// Windows Forms needs a single-threaded apartment on the UI thread.
+    /// </summary>
+    [STAThread]
+    private static void Main()
+    {
+        Launcher.Run();
+    }
+}
