@@ -257,24 +257,24 @@ public sealed class SettingsStore
                 // There is no null fallback here or for the icon size below. A missing value
                 // throws, which on a first run sends control to the catch block that writes the
                 // settings out.
-                options.cx(EnumHelper.Parse<ArrangeMode>(key.GetValue(ResourceLookup.kq(1047442171)).ToString()));
-                options.db(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442121)) ?? options.db().ToString()));
-                options.cz((int) (key.GetValue(ResourceLookup.kq(1047442116)) ?? options.nb()));
-                options.da((int) (key.GetValue(ResourceLookup.kq(1047441962)) ?? options.nc()));
-                options.cx((int) (key.GetValue(ResourceLookup.kq(1047441957)) ?? options.ms()));
-                options.db((int) (key.GetValue(ResourceLookup.kq(1047441975)) ?? options.nd()));
-                options.cy((int) (key.GetValue(ResourceLookup.kq(1047441944)) ?? options.mz()));
+                options.SetArrangeMode(EnumHelper.Parse<ArrangeMode>(key.GetValue(ResourceLookup.kq(1047442171)).ToString()));
+                options.SetUseSmallTabs(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442121)) ?? options.GetUseSmallTabs().ToString()));
+                options.SetMinimumButtonSpacing((int) (key.GetValue(ResourceLookup.kq(1047442116)) ?? options.GetMinimumButtonSpacing()));
+                options.SetMinimumClusterSpacing((int) (key.GetValue(ResourceLookup.kq(1047441962)) ?? options.GetMinimumClusterSpacing()));
+                options.SetMinHeight((int) (key.GetValue(ResourceLookup.kq(1047441957)) ?? options.GetMinHeight()));
+                options.SetTopMargin((int) (key.GetValue(ResourceLookup.kq(1047441975)) ?? options.GetTopMargin()));
+                options.SetGapBetweenRows((int) (key.GetValue(ResourceLookup.kq(1047441944)) ?? options.GetGapBetweenRows()));
                 // The startup flag comes from the startup entry, not from the settings key.
-                options.cx(RegistryHelper.HasStartup(ApplicationName));
-                options.dc(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442031)) ?? options.dc().ToString()));
-                options.cx(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047442041))));
-                options.cy(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047441986))));
-                options.cx(XmlHelper.Deserialize<List<WindowInfo>>((string) key.GetValue(ResourceLookup.kq(1047442007))));
-                options.da(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442367)) ?? options.da().ToString()));
-                options.cy(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442305)) ?? options.cy().ToString()));
-                options.cx(DateTime.Parse((string) key.GetValue(ResourceLookup.kq(1047442411)) ?? DateTime.Now.ToString()));
-                options.cx(EnumHelper.Parse<IconSize>(key.GetValue(ResourceLookup.kq(1047442419)).ToString()));
-                options.dd(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442370)) ?? options.dd().ToString()));
+                options.SetRunAtStartup(RegistryHelper.HasStartup(ApplicationName));
+                options.SetUseDefaultColor(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442031)) ?? options.GetUseDefaultColor().ToString()));
+                options.SetWindowLocation(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047442041))));
+                options.SetControlLocation(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047441986))));
+                options.SetWindowList(XmlHelper.Deserialize<List<WindowInfo>>((string) key.GetValue(ResourceLookup.kq(1047442007))));
+                options.SetArrangeHorizontalClusters(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442367)) ?? options.GetArrangeHorizontalClusters().ToString()));
+                options.SetArrangeVerticalButtons(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442305)) ?? options.GetArrangeVerticalButtons().ToString()));
+                options.SetDate(DateTime.Parse((string) key.GetValue(ResourceLookup.kq(1047442411)) ?? DateTime.Now.ToString()));
+                options.SetIconSize(EnumHelper.Parse<IconSize>(key.GetValue(ResourceLookup.kq(1047442419)).ToString()));
+                options.SetUseIconsInTabs(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442370)) ?? options.GetUseIconsInTabs().ToString()));
             }
             catch (Exception ex)
             {
@@ -299,32 +299,32 @@ public sealed class SettingsStore
     public static void SavePositions(WindowBoxOptions options)
     {
         var key = GetSettingsKey(true);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442041), XmlHelper.Serialize<Point>(options.mw()), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441986), XmlHelper.Serialize<Point>(options.na()), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442041), XmlHelper.Serialize<Point>(options.GetWindowLocation()), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441986), XmlHelper.Serialize<Point>(options.GetControlLocation()), RegistryValueKind.String);
         key.Close();
     }
 
     public static void SaveSettings(WindowBoxOptions options)
     {
         var key = GetSettingsKey(true);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442171), (int) options.cx(), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442031), options.dc(), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442121), options.db(), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442305), options.cy(), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442116), options.nb(), RegistryValueKind.DWord);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441975), options.nd(), RegistryValueKind.DWord);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441962), options.nc(), RegistryValueKind.DWord);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442367), options.da(), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441957), options.ms(), RegistryValueKind.DWord);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441944), options.mz(), RegistryValueKind.DWord);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442411), (object) options.mu(), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442419), (int) options.mx(), RegistryValueKind.String);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442370), options.dd(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442171), (int) options.GetArrangeMode(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442031), options.GetUseDefaultColor(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442121), options.GetUseSmallTabs(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442305), options.GetArrangeVerticalButtons(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442116), options.GetMinimumButtonSpacing(), RegistryValueKind.DWord);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441975), options.GetTopMargin(), RegistryValueKind.DWord);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441962), options.GetMinimumClusterSpacing(), RegistryValueKind.DWord);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442367), options.GetArrangeHorizontalClusters(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441957), options.GetMinHeight(), RegistryValueKind.DWord);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441944), options.GetGapBetweenRows(), RegistryValueKind.DWord);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442411), (object) options.GetDate(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442419), (int) options.GetIconSize(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442370), options.GetUseIconsInTabs(), RegistryValueKind.String);
         key.Close();
         // The entry is removed first so that turning the option off leaves none. It is then
         // re-added with the current executable path.
         RegistryHelper.RemoveStartup(ApplicationName);
-        if (options.mt())
+        if (options.GetRunAtStartup())
         {
             RegistryHelper.AddStartup(ApplicationName, Application.ExecutablePath.ToString());
         }
@@ -333,7 +333,7 @@ public sealed class SettingsStore
     public static void SaveWindowList(WindowBoxOptions options)
     {
         var key = GetSettingsKey(true);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442007), XmlHelper.Serialize<List<WindowInfo>>(options.my()), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442007), XmlHelper.Serialize<List<WindowInfo>>(options.GetWindowList()), RegistryValueKind.String);
         key.Close();
     }
 
