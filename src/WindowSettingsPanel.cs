@@ -287,7 +287,6 @@ public sealed class WindowSettingsPanel : UserControl
         this.numGapBetweenRows.Name = "numGapBetweenRows";
         this.numGapBetweenRows.Size = new System.Drawing.Size(54, 22);
         this.numGapBetweenRows.TabIndex = 37;
-        this.numGapBetweenRows.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
         // 
         // chkDockButtonEnabled
         // 
@@ -328,7 +327,6 @@ public sealed class WindowSettingsPanel : UserControl
         this.numClusterSpacing.Name = "numClusterSpacing";
         this.numClusterSpacing.Size = new System.Drawing.Size(54, 22);
         this.numClusterSpacing.TabIndex = 33;
-        this.numClusterSpacing.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
         // 
         // lblMinButtonSpacingUnit
         // 
@@ -345,7 +343,6 @@ public sealed class WindowSettingsPanel : UserControl
         this.numMinButtonSpacing.Name = "numMinButtonSpacing";
         this.numMinButtonSpacing.Size = new System.Drawing.Size(54, 22);
         this.numMinButtonSpacing.TabIndex = 30;
-        this.numMinButtonSpacing.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
         // 
         // chkArrangeHorizontalClusters
         // 
@@ -399,7 +396,6 @@ public sealed class WindowSettingsPanel : UserControl
         this.numTopMargin.Name = "numTopMargin";
         this.numTopMargin.Size = new System.Drawing.Size(55, 22);
         this.numTopMargin.TabIndex = 21;
-        this.numTopMargin.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
         this.numTopMargin.Value = new decimal(new int[] {
             1,
             0,
@@ -440,7 +436,6 @@ public sealed class WindowSettingsPanel : UserControl
         this.numMinButtonHeight.Name = "numMinButtonHeight";
         this.numMinButtonHeight.Size = new System.Drawing.Size(55, 22);
         this.numMinButtonHeight.TabIndex = 15;
-        this.numMinButtonHeight.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
         // 
         // comboArrangeMode
         // 
@@ -512,6 +507,8 @@ public sealed class WindowSettingsPanel : UserControl
         // 
         this.panel2.AutoSize = true;
         this.panel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        // Mono leaves right-anchored buttons out of an AutoSize panel's size; this keeps their row.
+        this.panel2.MinimumSize = new System.Drawing.Size(0, 36);
         this.panel2.Controls.Add(this.btnAdvanced);
         this.panel2.Controls.Add(this.btnCancel);
         this.panel2.Controls.Add(this.btnOK);
