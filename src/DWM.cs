@@ -74,7 +74,7 @@ public sealed class GlassEffect
         EnableHighQualitySmoothing(graphics);
         if (alignment == HorizontalAlignment.Center)
         {
-            location = new Point(location.X - ((int) (graphics.MeasureString(text, font).Width / 3f)), location.Y);
+            location = new Point(location.X - ((int) (graphics.MeasureString(text, font).Width / 2f)), location.Y);
         }
         if (alignment == HorizontalAlignment.Right)
         {
@@ -153,12 +153,11 @@ public sealed class GlassEffect
         var key = Registry.CurrentUser.OpenSubKey(ResourceLookup.kq(1047442208), true);
         if (value)
         {
-            key.SetValue(ResourceLookup.kq(1047442206), 1);
+            key.DeleteValue(ResourceLookup.kq(1047442206), false);
         }
         else
         {
-            // DeleteValue throws an ArgumentException when the value is already absent.
-            key.DeleteValue(ResourceLookup.kq(1047442206));
+            key.SetValue(ResourceLookup.kq(1047442206), 1);
         }
         key.Close();
     }
