@@ -162,7 +162,7 @@ public sealed class GlassEffect
         key.Close();
     }
 
-    public static void DisplayThumbnail(IntPtr destination, IntPtr source, IntPtr thumbnail, Rectangle bounds, int opacity)
+    public static void DisplayThumbnail(IntPtr destination, IntPtr source, ref IntPtr thumbnail, Rectangle bounds, int opacity)
     {
         if (thumbnail != IntPtr.Zero)
         {

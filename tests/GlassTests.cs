@@ -23,6 +23,9 @@ public class GlassTests
     [DllImport("dwmapi.dll")]
     private static extern int DwmStubLastThumbnailProperties(out Properties properties);
 
+    [DllImport("dwmapi.dll")]
+    private static extern int DwmUnregisterThumbnail(IntPtr thumbnail);
+
     [Fact]
     public void PreviewSettingAnswersWhatWasSet()
     {
@@ -106,19 +109,24 @@ public class GlassTests
             Application.DoEvents();
             var bounds = new Rectangle(0, 0, 200, 150);
             Properties properties;
+            var thumbnail = IntPtr.Zero;
 
-            GlassEffect.DisplayThumbnail(destination.Handle, wide.Handle, IntPtr.Zero, bounds, 50);
+            GlassEffect.DisplayThumbnail(destination.Handle, wide.Handle, ref thumbnail, bounds, 50);
+            Assert.NotEqual(IntPtr.Zero, thumbnail);
             DwmStubLastThumbnailProperties(out properties);
             Assert.Equal(new[] { 10, 10, 190, 140 }, Edges(properties.Destination));
             Assert.Equal(127, properties.Opacity);
             Assert.Equal(1, properties.Visible);
 
-            GlassEffect.DisplayThumbnail(destination.Handle, tall.Handle, IntPtr.Zero, bounds, 100);
+            GlassEffect.DisplayThumbnail(destination.Handle, tall.Handle, ref thumbnail, bounds, 100);
             DwmStubLastThumbnailProperties(out properties);
             Assert.Equal(new[] { 70, 10, 130, 140 }, Edges(properties.Destination));
             Assert.Equal(255, properties.Opacity);
+            // The caller holds the live thumbnail and can release it.
+            Assert.Equal(0, DwmUnregisterThumbnail(thumbnail));
 
-            Assert.ThrowsAny<Exception>(() => GlassEffect.DisplayThumbnail(destination.Handle, IntPtr.Zero, IntPtr.Zero, bounds, 50));
+            var none = IntPtr.Zero;
+            Assert.ThrowsAny<Exception>(() => GlassEffect.DisplayThumbnail(destination.Handle, IntPtr.Zero, ref none, bounds, 50));
         }
     }
 
