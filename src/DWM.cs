@@ -87,6 +87,8 @@ public sealed class GlassEffect
         // DrawString.
         path.AddString(text, font.FontFamily, (int) font.Style, font.Size, location, StringFormat.GenericDefault);
         graphics.FillPath(brush, path);
+        path.Dispose();
+        brush.Dispose();
     }
 
     public static void DrawGlassImage(Graphics graphics, Image image, Rectangle bounds)
@@ -211,6 +213,7 @@ public sealed class GlassEffect
                 Destination = rect
             };
             result = UpdateThumbnailProperties(thumbnail, ref properties);
+            Marshal.ThrowExceptionForHR(result);
         }
         else
         {
