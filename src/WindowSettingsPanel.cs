@@ -16,22 +16,22 @@ public sealed class WindowSettingsPanel : UserControl
     private TabControlHorizontal tabControl;
     private TabPage generalTabPage;
     private GroupBox controlAreaGroupBox;
-    private Label lblArrangeMode;
+    private Label lblGapBetweenRows;
     private GroupBox separator4GroupBox;
-    private Label lblOtherSettings;
+    private Label lblLayout;
     private CheckBox chkUseDefaultColor;
     private GroupBox separator3GroupBox;
-    private Label lblButtonGeometry;
-    private Label lblTopGap;
+    private Label lblGeneralAppearance;
+    private Label lblArrangeMode;
     private Label lblButtonMinimum;
-    private Label lblButtonSpacing;
+    private Label lblMinButtonHeightUnit;
     private NumericUpDown numMinButtonHeight;
     private ComboBox comboArrangeMode;
-    private Panel panel2;
+    private Panel buttonPanel;
     private Button btnCancel;
     private Button btnOK;
-    private Button btnAdvanced;
-    private Label label1;
+    private Button btnReset;
+    private Label lblBorder;
     private Label lblGapOnSide;
     private NumericUpDown numTopMargin;
     private NumericUpDown numMinButtonSpacing;
@@ -124,7 +124,7 @@ public sealed class WindowSettingsPanel : UserControl
         this.comboIconSize = new System.Windows.Forms.ComboBox();
         this.chkUseIconsInTabs = new System.Windows.Forms.CheckBox();
         this.lblGapBetweenRowsUnit = new System.Windows.Forms.Label();
-        this.lblArrangeMode = new System.Windows.Forms.Label();
+        this.lblGapBetweenRows = new System.Windows.Forms.Label();
         this.numGapBetweenRows = new System.Windows.Forms.NumericUpDown();
         this.chkDockButtonEnabled = new System.Windows.Forms.CheckBox();
         this.chkArrangeVerticalButtons = new System.Windows.Forms.CheckBox();
@@ -135,20 +135,20 @@ public sealed class WindowSettingsPanel : UserControl
         this.chkArrangeHorizontalClusters = new System.Windows.Forms.CheckBox();
         this.chkUseSmallTabs = new System.Windows.Forms.CheckBox();
         this.lblGapOnSide = new System.Windows.Forms.Label();
-        this.label1 = new System.Windows.Forms.Label();
+        this.lblBorder = new System.Windows.Forms.Label();
         this.numTopMargin = new System.Windows.Forms.NumericUpDown();
-        this.lblButtonSpacing = new System.Windows.Forms.Label();
+        this.lblMinButtonHeightUnit = new System.Windows.Forms.Label();
         this.lblButtonMinimum = new System.Windows.Forms.Label();
-        this.lblTopGap = new System.Windows.Forms.Label();
+        this.lblArrangeMode = new System.Windows.Forms.Label();
         this.numMinButtonHeight = new System.Windows.Forms.NumericUpDown();
         this.comboArrangeMode = new System.Windows.Forms.ComboBox();
-        this.lblOtherSettings = new System.Windows.Forms.Label();
+        this.lblLayout = new System.Windows.Forms.Label();
         this.separator3GroupBox = new System.Windows.Forms.GroupBox();
-        this.lblButtonGeometry = new System.Windows.Forms.Label();
+        this.lblGeneralAppearance = new System.Windows.Forms.Label();
         this.chkUseDefaultColor = new System.Windows.Forms.CheckBox();
         this.separator4GroupBox = new System.Windows.Forms.GroupBox();
-        this.panel2 = new System.Windows.Forms.Panel();
-        this.btnAdvanced = new System.Windows.Forms.Button();
+        this.buttonPanel = new System.Windows.Forms.Panel();
+        this.btnReset = new System.Windows.Forms.Button();
         this.btnCancel = new System.Windows.Forms.Button();
         this.btnOK = new System.Windows.Forms.Button();
         this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -160,7 +160,7 @@ public sealed class WindowSettingsPanel : UserControl
         ((System.ComponentModel.ISupportInitialize)(this.numMinButtonSpacing)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.numTopMargin)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.numMinButtonHeight)).BeginInit();
-        this.panel2.SuspendLayout();
+        this.buttonPanel.SuspendLayout();
         this.SuspendLayout();
         // 
         // tabControl
@@ -197,7 +197,7 @@ public sealed class WindowSettingsPanel : UserControl
         this.controlAreaGroupBox.Controls.Add(this.comboIconSize);
         this.controlAreaGroupBox.Controls.Add(this.chkUseIconsInTabs);
         this.controlAreaGroupBox.Controls.Add(this.lblGapBetweenRowsUnit);
-        this.controlAreaGroupBox.Controls.Add(this.lblArrangeMode);
+        this.controlAreaGroupBox.Controls.Add(this.lblGapBetweenRows);
         this.controlAreaGroupBox.Controls.Add(this.numGapBetweenRows);
         this.controlAreaGroupBox.Controls.Add(this.chkDockButtonEnabled);
         this.controlAreaGroupBox.Controls.Add(this.chkArrangeVerticalButtons);
@@ -208,16 +208,16 @@ public sealed class WindowSettingsPanel : UserControl
         this.controlAreaGroupBox.Controls.Add(this.chkArrangeHorizontalClusters);
         this.controlAreaGroupBox.Controls.Add(this.chkUseSmallTabs);
         this.controlAreaGroupBox.Controls.Add(this.lblGapOnSide);
-        this.controlAreaGroupBox.Controls.Add(this.label1);
+        this.controlAreaGroupBox.Controls.Add(this.lblBorder);
         this.controlAreaGroupBox.Controls.Add(this.numTopMargin);
-        this.controlAreaGroupBox.Controls.Add(this.lblButtonSpacing);
+        this.controlAreaGroupBox.Controls.Add(this.lblMinButtonHeightUnit);
         this.controlAreaGroupBox.Controls.Add(this.lblButtonMinimum);
-        this.controlAreaGroupBox.Controls.Add(this.lblTopGap);
+        this.controlAreaGroupBox.Controls.Add(this.lblArrangeMode);
         this.controlAreaGroupBox.Controls.Add(this.numMinButtonHeight);
         this.controlAreaGroupBox.Controls.Add(this.comboArrangeMode);
-        this.controlAreaGroupBox.Controls.Add(this.lblOtherSettings);
+        this.controlAreaGroupBox.Controls.Add(this.lblLayout);
         this.controlAreaGroupBox.Controls.Add(this.separator3GroupBox);
-        this.controlAreaGroupBox.Controls.Add(this.lblButtonGeometry);
+        this.controlAreaGroupBox.Controls.Add(this.lblGeneralAppearance);
         this.controlAreaGroupBox.Controls.Add(this.chkUseDefaultColor);
         this.controlAreaGroupBox.Controls.Add(this.separator4GroupBox);
         this.controlAreaGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -270,15 +270,15 @@ public sealed class WindowSettingsPanel : UserControl
         this.lblGapBetweenRowsUnit.TabIndex = 39;
         this.lblGapBetweenRowsUnit.Text = "pixels";
         // 
-        // lblArrangeMode
+        // lblGapBetweenRows
         // 
-        this.lblArrangeMode.AutoSize = true;
-        this.lblArrangeMode.Location = new System.Drawing.Point(55, 182);
-        this.lblArrangeMode.Name = "lblArrangeMode";
-        this.lblArrangeMode.Size = new System.Drawing.Size(126, 17);
-        this.lblArrangeMode.TabIndex = 38;
-        this.lblArrangeMode.Text = "Gap Between Rows";
-        this.toolTip1.SetToolTip(this.lblArrangeMode, "This parameter controls how much space is created between rows of buttons when th" +
+        this.lblGapBetweenRows.AutoSize = true;
+        this.lblGapBetweenRows.Location = new System.Drawing.Point(55, 182);
+        this.lblGapBetweenRows.Name = "lblGapBetweenRows";
+        this.lblGapBetweenRows.Size = new System.Drawing.Size(126, 17);
+        this.lblGapBetweenRows.TabIndex = 38;
+        this.lblGapBetweenRows.Text = "Gap Between Rows";
+        this.toolTip1.SetToolTip(this.lblGapBetweenRows, "This parameter controls how much space is created between rows of buttons when th" +
                 "e tabs are at the bottom.");
         // 
         // numGapBetweenRows
@@ -374,15 +374,15 @@ public sealed class WindowSettingsPanel : UserControl
         this.lblGapOnSide.TabIndex = 23;
         this.lblGapOnSide.Text = "in\r\n";
         // 
-        // label1
+        // lblBorder
         // 
-        this.label1.AutoSize = true;
-        this.label1.Location = new System.Drawing.Point(56, 291);
-        this.label1.Name = "label1";
-        this.label1.Size = new System.Drawing.Size(60, 17);
-        this.label1.TabIndex = 22;
-        this.label1.Text = "Border:";
-        this.toolTip1.SetToolTip(this.label1, "This is the distance between the outer edge of the control window and the buttons" +
+        this.lblBorder.AutoSize = true;
+        this.lblBorder.Location = new System.Drawing.Point(56, 291);
+        this.lblBorder.Name = "lblBorder";
+        this.lblBorder.Size = new System.Drawing.Size(60, 17);
+        this.lblBorder.TabIndex = 22;
+        this.lblBorder.Text = "Border:";
+        this.toolTip1.SetToolTip(this.lblBorder, "This is the distance between the outer edge of the control window and the buttons" +
                 ".");
         // 
         // numTopMargin
@@ -402,14 +402,14 @@ public sealed class WindowSettingsPanel : UserControl
             0,
             0});
         // 
-        // lblButtonSpacing
+        // lblMinButtonHeightUnit
         // 
-        this.lblButtonSpacing.AutoSize = true;
-        this.lblButtonSpacing.Location = new System.Drawing.Point(245, 265);
-        this.lblButtonSpacing.Name = "lblButtonSpacing";
-        this.lblButtonSpacing.Size = new System.Drawing.Size(43, 17);
-        this.lblButtonSpacing.TabIndex = 19;
-        this.lblButtonSpacing.Text = "pixels";
+        this.lblMinButtonHeightUnit.AutoSize = true;
+        this.lblMinButtonHeightUnit.Location = new System.Drawing.Point(245, 265);
+        this.lblMinButtonHeightUnit.Name = "lblMinButtonHeightUnit";
+        this.lblMinButtonHeightUnit.Size = new System.Drawing.Size(43, 17);
+        this.lblMinButtonHeightUnit.TabIndex = 19;
+        this.lblMinButtonHeightUnit.Text = "pixels";
         // 
         // lblButtonMinimum
         // 
@@ -421,14 +421,14 @@ public sealed class WindowSettingsPanel : UserControl
         this.lblButtonMinimum.Text = "Button Height:";
         this.toolTip1.SetToolTip(this.lblButtonMinimum, "This is the height of the control bar buttons, as well tabs.");
         // 
-        // lblTopGap
+        // lblArrangeMode
         // 
-        this.lblTopGap.AutoSize = true;
-        this.lblTopGap.Location = new System.Drawing.Point(56, 150);
-        this.lblTopGap.Name = "lblTopGap";
-        this.lblTopGap.Size = new System.Drawing.Size(123, 17);
-        this.lblTopGap.TabIndex = 16;
-        this.lblTopGap.Text = "Arrangement Mode:";
+        this.lblArrangeMode.AutoSize = true;
+        this.lblArrangeMode.Location = new System.Drawing.Point(56, 150);
+        this.lblArrangeMode.Name = "lblArrangeMode";
+        this.lblArrangeMode.Size = new System.Drawing.Size(123, 17);
+        this.lblArrangeMode.TabIndex = 16;
+        this.lblArrangeMode.Text = "Arrangement Mode:";
         // 
         // numMinButtonHeight
         // 
@@ -449,14 +449,14 @@ public sealed class WindowSettingsPanel : UserControl
         this.comboArrangeMode.Size = new System.Drawing.Size(143, 24);
         this.comboArrangeMode.TabIndex = 14;
         // 
-        // lblOtherSettings
+        // lblLayout
         // 
-        this.lblOtherSettings.AutoSize = true;
-        this.lblOtherSettings.Location = new System.Drawing.Point(23, 128);
-        this.lblOtherSettings.Name = "lblOtherSettings";
-        this.lblOtherSettings.Size = new System.Drawing.Size(54, 17);
-        this.lblOtherSettings.TabIndex = 13;
-        this.lblOtherSettings.Text = "Layout";
+        this.lblLayout.AutoSize = true;
+        this.lblLayout.Location = new System.Drawing.Point(23, 128);
+        this.lblLayout.Name = "lblLayout";
+        this.lblLayout.Size = new System.Drawing.Size(54, 17);
+        this.lblLayout.TabIndex = 13;
+        this.lblLayout.Text = "Layout";
         // 
         // separator3GroupBox
         // 
@@ -471,14 +471,14 @@ public sealed class WindowSettingsPanel : UserControl
         this.separator3GroupBox.TabIndex = 12;
         this.separator3GroupBox.TabStop = false;
         // 
-        // lblButtonGeometry
+        // lblGeneralAppearance
         // 
-        this.lblButtonGeometry.AutoSize = true;
-        this.lblButtonGeometry.Location = new System.Drawing.Point(24, 25);
-        this.lblButtonGeometry.Name = "lblButtonGeometry";
-        this.lblButtonGeometry.Size = new System.Drawing.Size(151, 17);
-        this.lblButtonGeometry.TabIndex = 11;
-        this.lblButtonGeometry.Text = "General Appearance";
+        this.lblGeneralAppearance.AutoSize = true;
+        this.lblGeneralAppearance.Location = new System.Drawing.Point(24, 25);
+        this.lblGeneralAppearance.Name = "lblGeneralAppearance";
+        this.lblGeneralAppearance.Size = new System.Drawing.Size(151, 17);
+        this.lblGeneralAppearance.TabIndex = 11;
+        this.lblGeneralAppearance.Text = "General Appearance";
         // 
         // chkUseDefaultColor
         // 
@@ -503,31 +503,31 @@ public sealed class WindowSettingsPanel : UserControl
         this.separator4GroupBox.TabIndex = 9;
         this.separator4GroupBox.TabStop = false;
         // 
-        // panel2
+        // buttonPanel
         // 
-        this.panel2.AutoSize = true;
-        this.panel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+        this.buttonPanel.AutoSize = true;
+        this.buttonPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
         // Mono leaves right-anchored buttons out of an AutoSize panel's size; this keeps their row.
-        this.panel2.MinimumSize = new System.Drawing.Size(0, 36);
-        this.panel2.Controls.Add(this.btnAdvanced);
-        this.panel2.Controls.Add(this.btnCancel);
-        this.panel2.Controls.Add(this.btnOK);
-        this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
-        this.panel2.Location = new System.Drawing.Point(0, 413);
-        this.panel2.Name = "panel2";
-        this.panel2.Size = new System.Drawing.Size(537, 36);
-        this.panel2.TabIndex = 2;
+        this.buttonPanel.MinimumSize = new System.Drawing.Size(0, 36);
+        this.buttonPanel.Controls.Add(this.btnReset);
+        this.buttonPanel.Controls.Add(this.btnCancel);
+        this.buttonPanel.Controls.Add(this.btnOK);
+        this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+        this.buttonPanel.Location = new System.Drawing.Point(0, 413);
+        this.buttonPanel.Name = "buttonPanel";
+        this.buttonPanel.Size = new System.Drawing.Size(537, 36);
+        this.buttonPanel.TabIndex = 2;
         // 
-        // btnAdvanced
+        // btnReset
         // 
-        this.btnAdvanced.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-        this.btnAdvanced.Location = new System.Drawing.Point(220, 3);
-        this.btnAdvanced.Name = "btnAdvanced";
-        this.btnAdvanced.Size = new System.Drawing.Size(108, 30);
-        this.btnAdvanced.TabIndex = 1;
-        this.btnAdvanced.Text = "Reset";
-        this.btnAdvanced.UseVisualStyleBackColor = true;
-        this.btnAdvanced.Click += new System.EventHandler(this.btnAdvanced_Click);
+        this.btnReset.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+        this.btnReset.Location = new System.Drawing.Point(220, 3);
+        this.btnReset.Name = "btnReset";
+        this.btnReset.Size = new System.Drawing.Size(108, 30);
+        this.btnReset.TabIndex = 1;
+        this.btnReset.Text = "Reset";
+        this.btnReset.UseVisualStyleBackColor = true;
+        this.btnReset.Click += new System.EventHandler(this.btnReset_Click);
         // 
         // btnCancel
         // 
@@ -557,7 +557,7 @@ public sealed class WindowSettingsPanel : UserControl
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.AutoSize = true;
         this.Controls.Add(this.tabControl);
-        this.Controls.Add(this.panel2);
+        this.Controls.Add(this.buttonPanel);
         this.Name = "WindowBoxConfig";
         this.Size = new System.Drawing.Size(537, 449);
         this.tabControl.ResumeLayout(false);
@@ -569,7 +569,7 @@ public sealed class WindowSettingsPanel : UserControl
         ((System.ComponentModel.ISupportInitialize)(this.numMinButtonSpacing)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.numTopMargin)).EndInit();
         ((System.ComponentModel.ISupportInitialize)(this.numMinButtonHeight)).EndInit();
-        this.panel2.ResumeLayout(false);
+        this.buttonPanel.ResumeLayout(false);
         this.ResumeLayout(false);
         this.PerformLayout();
     }
@@ -706,7 +706,7 @@ public sealed class WindowSettingsPanel : UserControl
         this.Invalidate();
     }
 
-    void btnAdvanced_Click(object sender, EventArgs e)
+    void btnReset_Click(object sender, EventArgs e)
     {
         DialogResult result = MessageBox.Show(this, "This will reset all your customizations to their original setting. Are you sure?", "Warning", MessageBoxButtons.OKCancel);
         // Any answer but OK, including closing the box, leaves the settings untouched.
