@@ -134,20 +134,16 @@ public sealed class GlassEffect
         var key = Registry.CurrentUser.OpenSubKey(ResourceLookup.kq(1047442208), false);
         var value = key.GetValue(ResourceLookup.kq(1047442206));
         key.Close();
-        bool result;
         // A missing value, or any value other than 1, means previews are enabled.
         if (value == null)
         {
-            result = true;
-            return result;
+            return true;
         }
         if ((int) value == 1)
         {
-            result = false;
-            return result;
+            return false;
         }
-        result = true;
-        return result;
+        return true;
     }
 
     public static void SetPreviewEnabled(bool value)
@@ -187,19 +183,14 @@ public sealed class GlassEffect
                 Bottom = bounds.Bottom - margin
             };
             var width = (double) (rect.Right - rect.Left);
-            double ratio;
-            double left;
-            double right;
             // A source taller than it is wide gets a narrower destination. With a 180 px inner
             // width and a 300×600 source, ratio = 1.667, width / ratio = 108, and 108 / 1.8 = 60,
             // so 60 px comes off each side.
             if (size.SourceHeight > size.SourceWidth)
             {
-                ratio = size.SourceWidth / width;
-                left = rect.Left + ((width / ratio) / 1.8);
-                right = rect.Right - ((width / ratio) / 1.8);
-                rect.Left = (int) left;
-                rect.Right = (int) right;
+                var ratio = size.SourceWidth / width;
+                rect.Left = (int) (rect.Left + ((width / ratio) / 1.8));
+                rect.Right = (int) (rect.Right - ((width / ratio) / 1.8));
             }
             // Only the destination, opacity, visibility and client-area flags are set, so DWM
             // ignores Source here, and SourceClientAreaOnly = false is applied and the whole
@@ -254,40 +245,37 @@ public sealed class SettingsStore
         var key = GetSettingsKey(true);
         try
         {
-            try
-            {
-                // There is no null fallback here or for the icon size below. A missing value
-                // throws, which on a first run sends control to the catch block that writes the
-                // settings out.
-                options.SetArrangeMode(EnumHelper.Parse<ArrangeMode>(key.GetValue(ResourceLookup.kq(1047442171)).ToString()));
-                options.SetUseSmallTabs(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442121)) ?? options.GetUseSmallTabs().ToString()));
-                options.SetMinimumButtonSpacing((int) (key.GetValue(ResourceLookup.kq(1047442116)) ?? options.GetMinimumButtonSpacing()));
-                options.SetMinimumClusterSpacing((int) (key.GetValue(ResourceLookup.kq(1047441962)) ?? options.GetMinimumClusterSpacing()));
-                options.SetMinHeight((int) (key.GetValue(ResourceLookup.kq(1047441957)) ?? options.GetMinHeight()));
-                options.SetTopMargin((int) (key.GetValue(ResourceLookup.kq(1047441975)) ?? options.GetTopMargin()));
-                options.SetGapBetweenRows((int) (key.GetValue(ResourceLookup.kq(1047441944)) ?? options.GetGapBetweenRows()));
-                // The startup flag comes from the startup entry, not from the settings key.
-                options.SetRunAtStartup(RegistryHelper.HasStartup(ApplicationName));
-                options.SetUseDefaultColor(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442031)) ?? options.GetUseDefaultColor().ToString()));
-                options.SetWindowLocation(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047442041))));
-                options.SetControlLocation(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047441986))));
-                options.SetWindowList(XmlHelper.Deserialize<List<WindowInfo>>((string) key.GetValue(ResourceLookup.kq(1047442007))));
-                options.SetArrangeHorizontalClusters(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442367)) ?? options.GetArrangeHorizontalClusters().ToString()));
-                options.SetArrangeVerticalButtons(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442305)) ?? options.GetArrangeVerticalButtons().ToString()));
-                options.SetDate(DateTime.Parse((string) key.GetValue(ResourceLookup.kq(1047442411)) ?? DateTime.Now.ToString()));
-                options.SetIconSize(EnumHelper.Parse<IconSize>(key.GetValue(ResourceLookup.kq(1047442419)).ToString()));
-                options.SetUseIconsInTabs(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442370)) ?? options.GetUseIconsInTabs().ToString()));
-            }
-            catch (Exception ex)
-            {
-                // Once a read throws, the remaining reads are skipped. The options keep what was
-                // read so far plus their defaults, and that mix is written back before the message
-                // is shown.
-                SaveSettings(options);
-                SavePositions(options);
-                SaveWindowList(options);
-                MessageBox.Show(ex.Message, ResourceLookup.kq(1047444142));
-            }
+            // There is no null fallback here or for the icon size below. A missing value
+            // throws, which on a first run sends control to the catch block that writes the
+            // settings out.
+            options.SetArrangeMode(EnumHelper.Parse<ArrangeMode>(key.GetValue(ResourceLookup.kq(1047442171)).ToString()));
+            options.SetUseSmallTabs(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442121)) ?? options.GetUseSmallTabs().ToString()));
+            options.SetMinimumButtonSpacing((int) (key.GetValue(ResourceLookup.kq(1047442116)) ?? options.GetMinimumButtonSpacing()));
+            options.SetMinimumClusterSpacing((int) (key.GetValue(ResourceLookup.kq(1047441962)) ?? options.GetMinimumClusterSpacing()));
+            options.SetMinHeight((int) (key.GetValue(ResourceLookup.kq(1047441957)) ?? options.GetMinHeight()));
+            options.SetTopMargin((int) (key.GetValue(ResourceLookup.kq(1047441975)) ?? options.GetTopMargin()));
+            options.SetGapBetweenRows((int) (key.GetValue(ResourceLookup.kq(1047441944)) ?? options.GetGapBetweenRows()));
+            // The startup flag comes from the startup entry, not from the settings key.
+            options.SetRunAtStartup(RegistryHelper.HasStartup(ApplicationName));
+            options.SetUseDefaultColor(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442031)) ?? options.GetUseDefaultColor().ToString()));
+            options.SetWindowLocation(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047442041))));
+            options.SetControlLocation(XmlHelper.Deserialize<Point>((string) key.GetValue(ResourceLookup.kq(1047441986))));
+            options.SetWindowList(XmlHelper.Deserialize<List<WindowInfo>>((string) key.GetValue(ResourceLookup.kq(1047442007))));
+            options.SetArrangeHorizontalClusters(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442367)) ?? options.GetArrangeHorizontalClusters().ToString()));
+            options.SetArrangeVerticalButtons(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442305)) ?? options.GetArrangeVerticalButtons().ToString()));
+            options.SetDate(DateTime.Parse((string) key.GetValue(ResourceLookup.kq(1047442411)) ?? DateTime.Now.ToString()));
+            options.SetIconSize(EnumHelper.Parse<IconSize>(key.GetValue(ResourceLookup.kq(1047442419)).ToString()));
+            options.SetUseIconsInTabs(bool.Parse((string) key.GetValue(ResourceLookup.kq(1047442370)) ?? options.GetUseIconsInTabs().ToString()));
+        }
+        catch (Exception ex)
+        {
+            // Once a read throws, the remaining reads are skipped. The options keep what was
+            // read so far plus their defaults, and that mix is written back before the message
+            // is shown.
+            SaveSettings(options);
+            SavePositions(options);
+            SaveWindowList(options);
+            MessageBox.Show(ex.Message, ApplicationName);
         }
         finally
         {
@@ -319,7 +307,7 @@ public sealed class SettingsStore
         RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442367), options.GetArrangeHorizontalClusters(), RegistryValueKind.String);
         RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441957), options.GetMinHeight(), RegistryValueKind.DWord);
         RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047441944), options.GetGapBetweenRows(), RegistryValueKind.DWord);
-        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442411), (object) options.GetDate(), RegistryValueKind.String);
+        RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442411), options.GetDate(), RegistryValueKind.String);
         RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442419), (int) options.GetIconSize(), RegistryValueKind.String);
         RegistryHelper.SetKeyValue(key, ResourceLookup.kq(1047442370), options.GetUseIconsInTabs(), RegistryValueKind.String);
         key.Close();
@@ -328,7 +316,7 @@ public sealed class SettingsStore
         RegistryHelper.RemoveStartup(ApplicationName);
         if (options.GetRunAtStartup())
         {
-            RegistryHelper.AddStartup(ApplicationName, Application.ExecutablePath.ToString());
+            RegistryHelper.AddStartup(ApplicationName, Application.ExecutablePath);
         }
     }
 
